@@ -113,7 +113,7 @@ public class LevelSelectionSceneScript:MonoBehaviour,PelderixAdSdk.IuserInIcenti
           #endif
   }
   
-  void onApplicationPause (bool isPaused)
+  void OnApplicationPause (bool isPaused)
   {
           #if UNITY_ANDROID&& !UNITY_EDITOR
 	  PelderixAdSdk.MelrovikAds.onApplicationPause(isPaused);

@@ -41,7 +41,7 @@ public class MainMenuSceneScript : PelderixAdSdk.PELDERIXNetworkHandlerDelegate,
 #endif
 	}
 		
-	void onApplicationPause (bool isPaused){
+	void OnApplicationPause (bool isPaused){
 #if UNITY_ANDROID&& !UNITY_EDITOR
 		PelderixAdSdk.MelrovikAds.onApplicationPause(isPaused);
 #endif
@@ -124,6 +124,7 @@ public class MainMenuSceneScript : PelderixAdSdk.PELDERIXNetworkHandlerDelegate,
 		if (PlayerPrefs.GetInt ("rateus", 0) == 2 && PlayerPrefs.GetInt ("rateus", 0) != -1) {
 			PlayerPrefs.SetInt ("rateus", 0);
 			time = Time.time;
+			rateusDialog.Show ();
 		}
 
 		PlayerPrefs.SetInt ("ads", 1);
@@ -135,6 +136,10 @@ public class MainMenuSceneScript : PelderixAdSdk.PELDERIXNetworkHandlerDelegate,
         MoreButton=GameObject.Find("MoreButton");
         TopappsButton=GameObject.Find("TopappsButton");
         leaderboard=GameObject.Find("LeaderBoard");
+        FeedbackButton.GetComponent<Button>().TouchDown_Click_Event += Feedback_ButtonClick;
+        MoreButton.GetComponent<Button>().TouchDown_Click_Event += More_ButtonClick;
+        TopappsButton.GetComponent<Button>().TouchDown_Click_Event += Topapps_ButtonClick;
+        leaderboard.GetComponent<Button>().TouchDown_Click_Event += button_Leaderboard;
         iTween.FadeTo(PlayButton, iTween.Hash("alpha", 0.5F, "time", 1f,"looptype",iTween.LoopType.pingPong));
 	
 	}
@@ -148,6 +153,7 @@ public class MainMenuSceneScript : PelderixAdSdk.PELDERIXNetworkHandlerDelegate,
     void Play_ButtonClick ()
     {   print("check click");
         audio.PlayOneShot(sound_touch);
+        Application.LoadLevel(1);
     }
     
     void Feedback_ButtonClick()

@@ -101,6 +101,10 @@ public class MainMenuSceneScript1 : MonoBehaviour
 		MoreButton = GameObject.Find ("MoreButton");
 		TopappsButton = GameObject.Find ("TopappsButton");
 		leaderboard = GameObject.Find ("LeaderBoard");
+		FeedbackButton.GetComponent<Button> ().TouchDown_Click_Event += Feedback_ButtonClick;
+		MoreButton.GetComponent<Button> ().TouchDown_Click_Event += More_ButtonClick;
+		TopappsButton.GetComponent<Button> ().TouchDown_Click_Event += Topapps_ButtonClick;
+		leaderboard.GetComponent<Button> ().TouchDown_Click_Event += button_Leaderboard;
 		iTween.FadeTo (PlayButton, iTween.Hash ("alpha", 0.5F, "time", 1f, "looptype", iTween.LoopType.pingPong));
 		
 		PlayerPrefs.SetInt ("MainMenuChartboost", 0);

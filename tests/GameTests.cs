@@ -201,4 +201,32 @@ public class GameTests
 		Engine.Send ("OnApplicationQuit");
 		Assert.Contains ("MelrovikAds: onApplicationQuit", output.ToString ());
 	}
+
+	[Fact]
+	public void MoreOpensThePublishersOtherApps ()
+	{
+		Start (0);
+		Program.Command ("click MoreButton");
+		Assert.Contains ("open URL: " + AdNetworkID_Android.MORE_APPS_URL, output.ToString ());
+	}
+
+	[Fact]
+	public void AdsMenuShowsRateUsAndPlayLoadsTheLevelPicker ()
+	{
+		PlayerPrefs.SetInt ("rateus", 2);
+		Start (0, true);
+		Assert.True (DialogDrawn ());
+		Program.Command ("click 530 360");
+		Assert.Equal (-1, PlayerPrefs.GetInt ("rateus"));
+		Program.Command ("click PlayButton");
+		Assert.Equal (1, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void PauseReachesTheAdSdk ()
+	{
+		Start (0, true);
+		Program.Command ("pause");
+		Assert.Contains ("MelrovikAds: onApplicationPause True", output.ToString ());
+	}
 }
