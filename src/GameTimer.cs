@@ -27,7 +27,7 @@ public class GameTimer : MonoBehaviour
 	
 	private Rect timebar_rect;
 	
-	public GameTimer ()
+	void Awake ()
 	{
 		texture_gameplay_timebar_clock = (Texture2D)Resources.Load ("GamePlay/timebar_clock", typeof(Texture2D));
 		
@@ -36,7 +36,7 @@ public class GameTimer : MonoBehaviour
 		texture_gameplay_timerbar_back = (Texture2D)Resources.Load ("GamePlay/timebar_back", typeof(Texture2D));
 		
 		// The bar's full width comes from the timebar texture, so that texture must load here or
-		// the constructor throws.
+		// Awake throws.
 		timebar_rect = new Rect (Utils.getX (340), Utils.getY (430), Utils.getX (texture_gameplay_timebar.width), Utils.getX (texture_gameplay_timebar.height));
 	}
 	
@@ -151,11 +151,6 @@ public class GameTimer : MonoBehaviour
   public void Decrement (float t)
   {
     start -= t;
-    
-    if (start < 0)
-    {
-      reset ();
-    }
   }
   
   public int GetElapsedTime ()
@@ -168,7 +163,7 @@ public class GameTimer : MonoBehaviour
   public bool Toggle ()
   {
   	
-    if (!isPaused)
+    if (!isPaused && isStarted)
     {
     seconds = Time.timeSinceLevelLoad - start - paused_seconds;
     

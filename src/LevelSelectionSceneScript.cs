@@ -17,7 +17,6 @@ public class LevelSelectionSceneScript:MonoBehaviour,PelderixAdSdk.IuserInIcenti
     void Start ()
   {
     int numLevels = PlayerPrefs.GetInt ("levels", 1);
-    numLevels++;
     PlayerPrefs.SetInt ("levels", numLevels);
     
     PlayerPrefs.SetInt ("ChartBoastPart", 1);

@@ -5,6 +5,7 @@
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -55,6 +56,8 @@ namespace UnityEngine
 			T component = new T ();
 			component.gameObject = this;
 			components.Add (component);
+			if (component is MonoBehaviour && activeInHierarchy)
+				Engine.Call (component, "Awake");
 			return component;
 		}
 
@@ -375,6 +378,9 @@ namespace UnityEngine
 		// Reads Resources/<path>.png beside the program; its size is in the PNG's header.
 		public static Object Load (string path, Type systemTypeInstance)
 		{
+			// As in Unity, a script's constructor may not load; Awake may.
+			if (new StackTrace ().GetFrames ().Any (f => f.GetMethod () is ConstructorInfo c && c.DeclaringType.IsSubclassOf (typeof (MonoBehaviour))))
+				throw new InvalidOperationException ("Load is not allowed to be called from a MonoBehaviour constructor");
 			string file = Path.Combine (AppContext.BaseDirectory, "Resources", path + ".png");
 			if (!File.Exists (file))
 				return null;

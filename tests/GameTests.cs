@@ -97,12 +97,12 @@ public class GameTests
 	}
 
 	[Fact]
-	public void LevelPickerUnlocksLevelsAndLoadsTheChosenOne ()
+	public void LevelPickerKeepsLockedLevelsLockedAndLoadsTheChosenOne ()
 	{
 		Start (1);
-		Assert.Equal (2, PlayerPrefs.GetInt ("levels"));
-		Assert.False (Shown ("Lock2"));
-		Assert.True (Shown ("Lock3"));
+		Assert.Equal (1, PlayerPrefs.GetInt ("levels"));
+		Assert.False (Shown ("Lock1"));
+		Assert.True (Shown ("Lock2"));
 		Program.Command ("click Level6");
 		Assert.True (Shown ("LevelLockedDialogue"));
 		Assert.False (Shown ("Back"));
@@ -117,6 +117,7 @@ public class GameTests
 		Assert.Equal (2, Application.loadedLevel);
 
 		Start (1);
+		Assert.Equal (1, PlayerPrefs.GetInt ("levels"));
 		Program.Command ("click Back");
 		Assert.Equal (0, Application.loadedLevel);
 	}
@@ -139,7 +140,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void TimerLeavesPausesOutAndResetsWhenMovedOutOfRange ()
+	public void TimerLeavesPausesOutStopsWhenResetAndTakesPenalties ()
 	{
 		Start (2);
 		GameTimer timer = GameObject.Find ("GamePlay").GetComponent<GameTimer> ();
@@ -151,10 +152,15 @@ public class GameTests
 		Assert.Equal (3, timer.GetElapsedTime ());
 		timer.Increment (100);
 		Assert.Equal (0, timer.GetElapsedTime ());
-		timer.StartTime ();
+		Engine.Run (61);
+		Assert.DoesNotContain ("game over", output.ToString ());
+		Start (2);
+		timer = GameObject.Find ("GamePlay").GetComponent<GameTimer> ();
 		Engine.Run (1);
-		timer.Decrement (100);
-		Assert.Equal (0, timer.GetElapsedTime ());
+		timer.Decrement (5);
+		Assert.Equal (6, timer.GetElapsedTime ());
+		Engine.Run (55);
+		Assert.Contains ("game over, crash 2", output.ToString ());
 	}
 
 	[Fact]
