@@ -19,7 +19,7 @@ public class GameTimer : MonoBehaviour
 	
 	private float timeDelay;
 	
-	private float offsetx;
+	private float widthPerSecond;
 	
 	public Texture2D texture_gameplay_timebar_clock;
 	public Texture2D texture_gameplay_timebar;
@@ -77,10 +77,10 @@ public class GameTimer : MonoBehaviour
   	offsetY = (Utils.getY (texture_.height) * (offsetY / 100f));
 
   	if (!isPaused && !GamePlayScript.isGameOver && isStarted) {
-  		// The bar shrinks by offsetx units per unpaused second. With a 600-unit texture and
-  		// timeDelay 60, offsetx is 600/72 ≈ 8.33, so one sixth (100 units) is still left when
-  		// Toggle fires.
-  		timebar_rect.width = Utils.getX (texture_gameplay_timebar.width) - Utils.getX (offsetx) * ((float)(Time.timeSinceLevelLoad - start - paused_seconds));
+  		// The bar shrinks by widthPerSecond units per unpaused second. With a 600-unit texture
+  		// and timeDelay 60, widthPerSecond is 600/72 ≈ 8.33, so one sixth (100 units) is still
+  		// left when Toggle fires.
+  		timebar_rect.width = Utils.getX (texture_gameplay_timebar.width) - Utils.getX (widthPerSecond) * ((float)(Time.timeSinceLevelLoad - start - paused_seconds));
   	
     }
 
@@ -131,7 +131,7 @@ public class GameTimer : MonoBehaviour
     
     // The 1.2 factor means the bar would empty at 1.2 × timeDelay, so it never reaches zero before
     // timeout. Call this before StartTime, or timeDelay stays 0 and Toggle fires at once.
-    offsetx = texture_gameplay_timebar.width / (timeDelay * 1.2f);
+    widthPerSecond = texture_gameplay_timebar.width / (timeDelay * 1.2f);
     
   }
   
