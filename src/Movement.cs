@@ -3,14 +3,14 @@ using UnityEngine;
 public class Movement : MonoBehaviour {
 	
 	RaycastHit raycast;
-	GameObject obj;
+	GameObject mainCamera;
 	Taffic taffic;
 	bool control;
 	
 	void Start () {
 	
 		
-		obj =GameObject.Find("Main Camera");
+		mainCamera =GameObject.Find("Main Camera");
 		
 	}
 	
@@ -18,7 +18,7 @@ public class Movement : MonoBehaviour {
 		
 	// The Taffic component is looked up each frame, so "Main Camera" must still exist when this
 	// runs.
-	taffic=obj.GetComponent<Taffic>();
+	taffic=mainCamera.GetComponent<Taffic>();
 		
 	Vector3 fwd = transform.TransformDirection(Vector3.forward);
 			control= true;
