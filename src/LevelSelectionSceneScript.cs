@@ -16,8 +16,7 @@ public class LevelSelectionSceneScript:MonoBehaviour,PelderixAdSdk.IuserInIcenti
     public GameObject VideoButton;
     void Start ()
   {
-    int numLevels = PlayerPrefs.GetInt ("levels", 1);
-    PlayerPrefs.SetInt ("levels", numLevels);
+    PlayerPrefs.SetInt ("levels", PlayerPrefs.GetInt ("levels", 1));
     
     PlayerPrefs.SetInt ("ChartBoastPart", 1);
       
@@ -78,14 +77,14 @@ public class LevelSelectionSceneScript:MonoBehaviour,PelderixAdSdk.IuserInIcenti
 		audio.PlayOneShot(sound_touch);
 	}
 
-    public void CheckLevelLocked(int temp)
+    public void CheckLevelLocked(int levelIndex)
     {
         audio.PlayOneShot(sound_touch);
-                if(temp<unlockedLevels){
+                if(levelIndex<unlockedLevels){
             if (Application.platform == RuntimePlatform.Android && !Application.isEditor) {
-            FlurryAgent.Instance.logEvent("selectedLevel"+temp);
+            FlurryAgent.Instance.logEvent("selectedLevel"+levelIndex);
             }
-                    PlayerPrefs.SetInt("level",temp+4);
+                    PlayerPrefs.SetInt("level",levelIndex+4);
 	            PlayerPrefs.Save();	
                     loading.SetActive(true);
                     Application.LoadLevel(2);
@@ -97,9 +96,9 @@ public class LevelSelectionSceneScript:MonoBehaviour,PelderixAdSdk.IuserInIcenti
 
     }
 
-    public void LevelLockDisplay(int temp)
+    public void LevelLockDisplay(int unlocked)
     {
-        for(int i=temp;i<Locks.Length;i++)
+        for(int i=unlocked;i<Locks.Length;i++)
         {
             Locks[i].SetActive(true);
         }
